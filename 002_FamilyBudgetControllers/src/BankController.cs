@@ -1,0 +1,167 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Threading.Tasks;
+using Microsoft.AspNetCore.Http;
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.EntityFrameworkCore;
+using FamilyBudget.Models;
+using FamilyBudget.Data;
+
+namespace FamilyBudget.Controllers
+{
+    public class BankController : Controller
+    {
+        private readonly AppDbContext _context = new AppDbContext();
+
+        // GET: Bank
+        public IActionResult bank()
+        {
+            if (HttpContext.Session.GetString("IdUtilisateur") == null)
+            {
+                return RedirectToAction("Login","Compte");
+            }
+            return View();
+        }
+
+        // GET: Bank/Details/5
+        public async Task<IActionResult> Details(int? id)
+        {
+            if (HttpContext.Session.GetString("IdUtilisateur") == null)
+            {
+                return RedirectToAction("Login", "Compte");
+            }
+
+            if (id == null)
+            {
+                return NotFound();
+            }
+
+            var compte = await _context.Comptes
+                .FirstOrDefaultAsync(m => m.IdCompte == id);
+            if (compte == null)
+            {
+                return NotFound();
+            }
+
+            return View(compte);
+        }
+
+        // GET: Bank/Create
+        public IActionResult Create()
+        {
+            if (HttpContext.Session.GetString("IdUtilisateur") == null)
+            {
+                return RedirectToAction("Login", "Compte");
+            }
+            return View();
+        }
+
+        // POST: Bank/Create
+        // To protect from overposting attacks, enable the specific properties you want to bind to.
+        // For more details, see http://go.microsoft.com/fwlink/?LinkId=317598.
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        public async Task<IActionResult> Create([Bind("IdUtilisateur,Type,Solde")] Compte compte)
+        {
+            if (HttpContext.Session.GetString("IdUtilisateur") == null)
+            {
+                return RedirectToAction("Login", "Compte");
+            }
+            if (ModelState.IsValid)
+            {
+                _context.Add(compte);
+                await _context.SaveChangesAsync();
+                return RedirectToAction(nameof(bank));
+            }
+            return View(compte);
+        }
+
+        // GET: Bank/Edit/5
+        public async Task<IActionResult> Edit(int? id)
+        {
+            if (HttpContext.Session.GetString("IdUtilisateur") == null)
+            {
+                return RedirectToAction("Login", "Compte");
+            }
+            if (id == null)
+            {
+                return NotFound();
+            }
+
+            var compte = await _context.Comptes.FindAsync(id);
+            if (compte == null)
+            {
+                return NotFound();
+            }
+            return View(compte);
+        }
+
+        // POST: Bank/Edit/5
+        // To protect from overposting attacks, enable the specific properties you want to bind to.
+        // For more details, see http://go.microsoft.com/fwlink/?LinkId=317598.
+        [HttpPost]
+        [ValidateAntiForgeryToken]
+        public async Task<IActionResult> Edit(int id, [Bind("IdCompte,IdUtilisateur,Type,Solde")] Compte compte)
+        {
+            if (HttpContext.Session.GetString("IdUtilisateur") == null)
+            {
+                return RedirectToAction("Login", "Compte");
+            }
+            if (id != compte.IdCompte)
+            {
+                return NotFound();
+            }
+
+            if (ModelState.IsValid)
+            {
+                _context.Update(compte);
+                await _context.SaveChangesAsync();
+                return RedirectToAction(nameof(bank));
+            }
+            return View(compte);
+        }
+
+        // GET: Bank/Delete/5
+        public async Task<IActionResult> Delete(int? id)
+        {
+            if (HttpContext.Session.GetString("IdUtilisateur") == null)
+            {
+                return RedirectToAction("Login", "Compte");
+            }
+            if (id == null)
+            {
+                return NotFound();
+            }
+
+            var compte = await _context.Comptes
+                .FirstOrDefaultAsync(m => m.IdCompte == id);
+            if (compte == null)
+            {
+                return NotFound();
+            }
+
+            return View(compte);
+        }
+
+        // POST: Bank/Delete/5
+        [HttpPost, ActionName("Delete")]
+        [ValidateAntiForgeryToken]
+        public async Task<IActionResult> DeleteConfirmed(int id)
+        {
+            if (HttpContext.Session.GetString("IdUtilisateur") == null)
+            {
+                return RedirectToAction("Login", "Compte");
+            }
+            var compte = await _context.Comptes.FindAsync(id);
+            if (compte != null)
+            {
+                _context.Comptes.Remove(compte);
+            }
+
+            await _context.SaveChangesAsync();
+            return RedirectToAction(nameof(bank));
+        }
+
+    }
+}

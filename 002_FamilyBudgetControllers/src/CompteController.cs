@@ -1,0 +1,117 @@
+using Microsoft.AspNetCore.Mvc;
+using Microsoft.AspNetCore.Http; // Nécessaire pour la gestion des sessions
+using System;
+using FamilyBudget.Data;
+using FamilyBudget.Models;
+using FamilyBudget.ViewModels;
+using System.Linq;
+
+namespace FamilyBudget.Controllers
+{
+    public class CompteController : Controller
+    {
+        // Action pour afficher la vue partielle de connexion
+        public PartialViewResult LoginPartial()
+        {
+            return PartialView("LoginPartial");
+        }
+
+        public IActionResult Register()
+        {
+            return View();
+        }
+
+        public IActionResult Login()
+        {
+            return View();
+        }
+
+
+        // POST: Register
+        [HttpPost]
+        public IActionResult Register(RegisterViewModel model)
+        {
+            if (ModelState.IsValid)
+            {
+                using (var context = new AppDbContext())
+                {
+                    // Créer un utilisateur
+                    var utilisateur = new Utilisateur
+                    {
+                        Nom = model.Nom,
+                        Prenom = model.Prenom,
+                        DateDeNaissance = model.DateDeNaissance,
+                        Email = model.Email,
+                        MotPasse = model.MotPasse
+                    };
+
+                    // Ajouter l'utilisateur
+                    context.Utilisateurs.Add(utilisateur);
+                    context.SaveChanges();
+
+                    // Ajouter des comptes par défaut pour l'utilisateur
+                    var comptes = new[]
+                    {
+                        new Compte { IdUtilisateur = utilisateur.IdUtilisateur, Type = "Cash", Solde = 0 },
+                        new Compte { IdUtilisateur = utilisateur.IdUtilisateur, Type = "Visa", Solde = 0 },
+                        new Compte { IdUtilisateur = utilisateur.IdUtilisateur, Type = "Banque", Solde = 0 },
+                        new Compte { IdUtilisateur = utilisateur.IdUtilisateur, Type = "Epargne", Solde = 0 }
+                    };
+
+                    context.Comptes.AddRange(comptes);
+                    context.SaveChanges();
+                }
+
+                return RedirectToAction("Login");
+            }
+
+            return View(model);
+        }
+
+        // POST: Login
+        [HttpPost]
+        public IActionResult Login(LoginViewModel model)
+        {
+            if (ModelState.IsValid)
+            {
+                using (var context = new AppDbContext())
+                {
+                    // Vérifier les identifiants
+                    var utilisateur = context.Utilisateurs.FirstOrDefault(u =>
+                        u.Email == model.Email &&
+                        u.MotPasse == model.MotPasse);
+
+                    if (utilisateur != null)
+                    {
+                        // Connexion réussie
+                        HttpContext.Session.SetString("IdUtilisateur", utilisateur.IdUtilisateur.ToString());
+                        HttpContext.Session.SetString("UserName", utilisateur.Nom); // Pour afficher le nom utilisateur
+
+                        // Redirection vers la page d'accueil
+                        return RedirectToAction("Acceuil", "Acceuil");
+                    }
+                    else
+                    {
+                        // Identifiants incorrects
+                        ViewBag.key = "1";
+                        ViewBag.Message = "Email ou mot de passe incorrect.";
+                        return View(model);
+                    }
+                }
+            }
+
+            // Si le modèle est invalide
+            ViewBag.key = "1";
+            ViewBag.Message = "Email ou mot de passe incorrect.";
+            return View(model);
+        }
+
+        // Action pour déconnexion
+        public IActionResult Logout()
+        {
+            HttpContext.Session.Remove("IdUtilisateur");
+            HttpContext.Session.Remove("UserName");
+            return RedirectToAction("Login");
+        }
+    }
+}
