@@ -224,6 +224,10 @@ namespace FamilyBudget.Data.Migrations
                         .HasColumnName("id_utilisateur")
                         .UseIdentityColumn();
 
+                    b.Property<DateTime>("DateDeNaissance")
+                        .HasColumnType("date")
+                        .HasColumnName("date_de_naissance");
+
                     // varchar with IsUnicode(false) stores single-byte characters under the column
                     // collation, so characters outside that code page may not round-trip.
                     b.Property<string>("Email")
@@ -249,6 +253,13 @@ namespace FamilyBudget.Data.Migrations
                         .IsUnicode(false)
                         .HasColumnType("varchar(128)")
                         .HasColumnName("nom");
+
+                    b.Property<string>("Prenom")
+                        .IsRequired()
+                        .HasMaxLength(128)
+                        .IsUnicode(false)
+                        .HasColumnType("varchar(128)")
+                        .HasColumnName("prenom");
 
                     b.HasKey("IdUtilisateur");
 

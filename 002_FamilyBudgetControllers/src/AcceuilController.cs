@@ -12,7 +12,7 @@ namespace FamilyBudget.Controllers
 {
     public class AcceuilController : Controller
     {
-        private readonly AppDbContext _context = new AppDbContext();
+        private readonly ApplicationDbContext _context = new ApplicationDbContext();
 
         // Action principale de la page d'accueil
         public IActionResult Acceuil()

@@ -12,7 +12,7 @@ namespace FamilyBudget.Controllers
 {
     public class BankController : Controller
     {
-        private readonly AppDbContext _context = new AppDbContext();
+        private readonly ApplicationDbContext _context = new ApplicationDbContext();
 
         // GET: Bank
         public IActionResult bank()

@@ -12,7 +12,7 @@ namespace FamilyBudget.Controllers
 {
     public class BudgetController : Controller
     {
-        private readonly AppDbContext _context = new AppDbContext();
+        private readonly ApplicationDbContext _context = new ApplicationDbContext();
 
         // GET: Budget
         public IActionResult budget()

@@ -33,7 +33,7 @@ namespace FamilyBudget.Controllers
         {
             if (ModelState.IsValid)
             {
-                using (var context = new AppDbContext())
+                using (var context = new ApplicationDbContext())
                 {
                     // Créer un utilisateur
                     var utilisateur = new Utilisateur
@@ -74,7 +74,7 @@ namespace FamilyBudget.Controllers
         {
             if (ModelState.IsValid)
             {
-                using (var context = new AppDbContext())
+                using (var context = new ApplicationDbContext())
                 {
                     // Vérifier les identifiants
                     var utilisateur = context.Utilisateurs.FirstOrDefault(u =>

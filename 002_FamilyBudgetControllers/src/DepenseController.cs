@@ -13,7 +13,7 @@ namespace FamilyBudget.Controllers
 {
     public class DepenseController : Controller
     {
-        private readonly AppDbContext _context = new AppDbContext();
+        private readonly ApplicationDbContext _context = new ApplicationDbContext();
 
         // GET: Depense
         public async Task<IActionResult> depense()
