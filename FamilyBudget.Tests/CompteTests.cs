@@ -62,5 +62,74 @@ namespace FamilyBudget.Tests
             Assert.Equal(new[] { "Cash", "Visa", "Banque", "Epargne" }, comptes.Select(c => c.TypeCompte));
             Assert.All(comptes, c => Assert.Equal(0m, c.TotalDepenses));
         }
+
+        [Fact]
+        public async Task Register_renvoie_le_formulaire_si_un_champ_manque()
+        {
+            var client = _fabrique.NouveauClient();
+            var reponse = await FabriqueApplication.Poster(client, "/Compte/Register", new Dictionary<string, string>
+            {
+                ["Nom"] = "", ["Prenom"] = "Paul", ["DateDeNaissance"] = "1990-07-21",
+                ["Email"] = "sans.nom@test.fr", ["MotPasse"] = "motdepasse"
+            });
+
+            Assert.Equal(HttpStatusCode.OK, reponse.StatusCode);
+            Assert.Contains("field-validation-error", await reponse.Content.ReadAsStringAsync());
+            using (var contexte = new ApplicationDbContext())
+            {
+                Assert.False(await contexte.Utilisateurs.AnyAsync(u => u.Email == "sans.nom@test.fr"));
+            }
+        }
+
+        [Fact]
+        public async Task Login_refuse_un_mauvais_mot_de_passe_ou_un_champ_vide()
+        {
+            var client = _fabrique.NouveauClient();
+            await FabriqueApplication.Poster(client, "/Compte/Register", new Dictionary<string, string>
+            {
+                ["Nom"] = "Roux", ["Prenom"] = "Eva", ["DateDeNaissance"] = "2000-01-01",
+                ["Email"] = "eva.roux@test.fr", ["MotPasse"] = "bon"
+            });
+            foreach (var motPasse in new[] { "mauvais", "" })
+            {
+                var reponse = await FabriqueApplication.Poster(client, "/Compte/Login", new Dictionary<string, string>
+                {
+                    ["Email"] = "eva.roux@test.fr", ["MotPasse"] = motPasse
+                });
+
+                Assert.Equal(HttpStatusCode.OK, reponse.StatusCode);
+                Assert.Contains("Email ou mot de passe incorrect.", await reponse.Content.ReadAsStringAsync());
+            }
+            var accueil = await client.GetAsync("/Acceuil/Acceuil");
+            Assert.Equal("/Compte/Login", accueil.Headers.Location.OriginalString);
+        }
+
+        [Fact]
+        public async Task LoginPartial_rend_le_formulaire_seul()
+        {
+            var html = await _fabrique.NouveauClient().GetStringAsync("/Compte/LoginPartial");
+
+            Assert.Contains("<form method=\"post\" action=\"/Compte/Login\">", html);
+            Assert.Contains("name=\"MotPasse\"", html);
+            Assert.DoesNotContain("<html", html);
+        }
+
+        [Fact]
+        public async Task Logout_renvoie_chaque_page_gardee_vers_Login()
+        {
+            var (client, _) = await _fabrique.ClientConnecte();
+            Assert.Contains("Bonjour Martin", await client.GetStringAsync("/Acceuil/Acceuil"));
+
+            var reponse = await client.GetAsync("/Compte/Logout");
+
+            Assert.Equal("/Compte/Login", reponse.Headers.Location.OriginalString);
+            foreach (var page in new[] { "/Acceuil/Acceuil", "/Acceuil/recap", "/Acceuil/Timeline", "/Acceuil/Search",
+                "/Bank/bank", "/Budget/budget", "/Depense/depense", "/Depense/DetailAll" })
+            {
+                var garde = await client.GetAsync(page);
+                Assert.Equal(HttpStatusCode.Redirect, garde.StatusCode);
+                Assert.Equal("/Compte/Login", garde.Headers.Location.OriginalString);
+            }
+        }
     }
 }

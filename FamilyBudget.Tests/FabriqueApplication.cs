@@ -38,8 +38,8 @@ namespace FamilyBudget.Tests
             return client.PostAsync(url, new FormUrlEncodedContent(champs));
         }
 
-        // Inscrit un nouvel utilisateur et renvoie un client connecté avec son email
-        public async Task<(HttpClient Client, string Email)> ClientConnecte()
+        // Inscrit un nouvel utilisateur et renvoie un client connecté avec son id
+        public async Task<(HttpClient Client, int IdUtilisateur)> ClientConnecte()
         {
             var client = NouveauClient();
             var email = Guid.NewGuid().ToString("N").Substring(0, 12) + "@test.fr";
@@ -53,7 +53,10 @@ namespace FamilyBudget.Tests
                 ["Email"] = email, ["MotPasse"] = "secret"
             });
             Assert.Equal(HttpStatusCode.Redirect, reponse.StatusCode);
-            return (client, email);
+            using (var contexte = new ApplicationDbContext())
+            {
+                return (client, contexte.Utilisateurs.Single(u => u.Email == email).IdUtilisateur);
+            }
         }
 
         // Envoie un formulaire avec le jeton antiforgery lu sur la page du formulaire

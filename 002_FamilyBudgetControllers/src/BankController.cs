@@ -21,7 +21,7 @@ namespace FamilyBudget.Controllers
             {
                 return RedirectToAction("Login","Compte");
             }
-            return View();
+            return View(_context.Comptes.Where(c => c.IdUtilisateur == int.Parse(HttpContext.Session.GetString("IdUtilisateur"))).ToList());
         }
 
         // GET: Bank/Details/5

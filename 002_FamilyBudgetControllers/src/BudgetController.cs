@@ -21,7 +21,7 @@ namespace FamilyBudget.Controllers
             {
                 return RedirectToAction("Login","Compte");
             }
-            return View();
+            return View(_context.Bugdets.Where(b => b.IdUtilisateur == int.Parse(HttpContext.Session.GetString("IdUtilisateur"))).ToList());
         }
 
         // GET: Budget/Details/5

@@ -1,0 +1,110 @@
+using System.Net;
+using FamilyBudget.Data;
+using FamilyBudget.Models;
+using Microsoft.EntityFrameworkCore;
+
+namespace FamilyBudget.Tests
+{
+    [Collection("Application")]
+    public class DepenseTests
+    {
+        private readonly FabriqueApplication _fabrique;
+
+        public DepenseTests(FabriqueApplication fabrique)
+        {
+            _fabrique = fabrique;
+        }
+
+        // Un budget pour l'utilisateur et l'id de son compte du type donné
+        private static async Task<(int IdBudget, int IdCompte)> BudgetEtCompte(int idUtilisateur, string type)
+        {
+            using (var contexte = new ApplicationDbContext())
+            {
+                var budget = new Bugdet { IdUtilisateur = idUtilisateur, Categorie = "Courses", MontantAlloue = 300 };
+                contexte.Bugdets.Add(budget);
+                await contexte.SaveChangesAsync();
+                var compte = await contexte.Comptes.SingleAsync(c => c.IdUtilisateur == idUtilisateur && c.Type == type);
+                return (budget.IdBudget, compte.IdCompte);
+            }
+        }
+
+        private static Dictionary<string, string> Champs(int idUtilisateur, int idCompte, int idBudget, string montant, string date)
+        {
+            return new Dictionary<string, string>
+            {
+                ["IdUtilisateur"] = idUtilisateur.ToString(), ["IdCompte"] = idCompte.ToString(),
+                ["IdBudget"] = idBudget.ToString(), ["Montant"] = montant, ["DateDepense"] = date
+            };
+        }
+
+        [Fact]
+        public async Task Depense_cree_montre_modifie_et_supprime()
+        {
+            var (client, id) = await _fabrique.ClientConnecte();
+            var (idBudget, idCompte) = await BudgetEtCompte(id, "Visa");
+
+            var creation = await FabriqueApplication.PosterFormulaire(client, "/Depense/Create", "/Depense/Create",
+                Champs(id, idCompte, idBudget, "42", "2026-11-05"));
+            await FabriqueApplication.PosterFormulaire(client, "/Depense/Create", "/Depense/Create",
+                Champs(id, idCompte, idBudget, "17", "2026-12-01"));
+
+            Assert.Equal("/Depense/depense", creation.Headers.Location.OriginalString);
+            foreach (var page in new[] { "/Depense/depense", "/Depense/DetailAll" })
+            {
+                var liste = await client.GetStringAsync(page);
+                Assert.Contains("<td>2026-11-05</td>", liste);
+                Assert.Contains("<td>2026-12-01</td>", liste);
+                Assert.Contains("<td>Visa</td>", liste);
+            }
+            int[] ids;
+            using (var contexte = new ApplicationDbContext())
+            {
+                ids = await contexte.Depenses.Where(d => d.IdUtilisateur == id).OrderBy(d => d.DateDepense)
+                    .Select(d => d.IdDepenses).ToArrayAsync();
+            }
+            var details = await client.GetStringAsync("/Depense/Details/" + ids[0]);
+            Assert.Contains("<dd>Visa</dd>", details);
+            Assert.Contains("<dd>Martin</dd>", details);
+
+            var modification = await FabriqueApplication.PosterFormulaire(client, "/Depense/Edit/" + ids[0], "/Depense/Edit/" + ids[0],
+                new Dictionary<string, string>(Champs(id, idCompte, idBudget, "55", "2026-10-20")) { ["IdDepenses"] = ids[0].ToString() });
+            Assert.Equal("/Depense/depense", modification.Headers.Location.OriginalString);
+            var apres = await client.GetStringAsync("/Depense/DetailAll");
+            Assert.Contains("<td>2026-10-20</td>", apres);
+            Assert.Contains("<td>55", apres);
+
+            await FabriqueApplication.PosterFormulaire(client, "/Depense/Delete/" + ids[1], "/Depense/Delete/" + ids[1],
+                new Dictionary<string, string>());
+            Assert.DoesNotContain("2026-12-01", await client.GetStringAsync("/Depense/DetailAll"));
+        }
+
+        [Fact]
+        public async Task DetailAll_ne_montre_que_les_depenses_de_l_utilisateur()
+        {
+            var (client, id) = await _fabrique.ClientConnecte();
+            var (autreClient, autreId) = await _fabrique.ClientConnecte();
+            var (idBudget, idCompte) = await BudgetEtCompte(id, "Cash");
+            var (autreBudget, autreCompte) = await BudgetEtCompte(autreId, "Banque");
+            await FabriqueApplication.PosterFormulaire(client, "/Depense/Create", "/Depense/Create",
+                Champs(id, idCompte, idBudget, "12", "2026-09-01"));
+            await FabriqueApplication.PosterFormulaire(autreClient, "/Depense/Create", "/Depense/Create",
+                Champs(autreId, autreCompte, autreBudget, "99", "2026-09-02"));
+
+            var miennes = await client.GetStringAsync("/Depense/DetailAll");
+            var toutes = await client.GetStringAsync("/Depense/depense");
+
+            Assert.Contains("<td>2026-09-01</td>", miennes);
+            Assert.DoesNotContain("<td>2026-09-02</td>", miennes);
+            Assert.Contains("<td>2026-09-01</td>", toutes);
+            Assert.Contains("<td>2026-09-02</td>", toutes);
+        }
+
+        [Fact]
+        public async Task Une_depense_inconnue_repond_404()
+        {
+            var (client, _) = await _fabrique.ClientConnecte();
+
+            Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync("/Depense/Details/999999")).StatusCode);
+        }
+    }
+}
