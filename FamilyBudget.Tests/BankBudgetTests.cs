@@ -21,7 +21,7 @@ namespace FamilyBudget.Tests
             var liste = await client.GetStringAsync("/Bank/bank");
             Assert.All(new[] { "Cash", "Visa", "Banque", "Epargne" }, t => Assert.Contains("<td>" + t + "</td>", liste));
 
-            var creation = await FabriqueApplication.PosterFormulaire(client, "/Bank/Create", "/Bank/Create", new Dictionary<string, string>
+            var creation = await FabriqueApplication.PosterFormulaire(client, "/Bank/Create", new Dictionary<string, string>
             {
                 ["IdUtilisateur"] = id.ToString(), ["Type"] = "Livret", ["Solde"] = "150"
             });
@@ -34,7 +34,7 @@ namespace FamilyBudget.Tests
             }
             Assert.Contains("Livret", await client.GetStringAsync("/Bank/Details/" + idCompte));
 
-            await FabriqueApplication.PosterFormulaire(client, "/Bank/Edit/" + idCompte, "/Bank/Edit/" + idCompte, new Dictionary<string, string>
+            await FabriqueApplication.PosterFormulaire(client, "/Bank/Edit/" + idCompte, new Dictionary<string, string>
             {
                 ["IdCompte"] = idCompte.ToString(), ["IdUtilisateur"] = id.ToString(), ["Type"] = "Livret A", ["Solde"] = "275"
             });
@@ -42,7 +42,7 @@ namespace FamilyBudget.Tests
             Assert.Contains("<td>Livret A</td>", liste);
             Assert.Contains("<td>275", liste);
 
-            var suppression = await FabriqueApplication.PosterFormulaire(client, "/Bank/Delete/" + idCompte, "/Bank/Delete/" + idCompte,
+            var suppression = await FabriqueApplication.PosterFormulaire(client, "/Bank/Delete/" + idCompte,
                 new Dictionary<string, string>());
             Assert.Equal("/Bank/bank", suppression.Headers.Location.OriginalString);
             Assert.DoesNotContain("Livret", await client.GetStringAsync("/Bank/bank"));
@@ -53,7 +53,7 @@ namespace FamilyBudget.Tests
         {
             var (client, id) = await _fabrique.ClientConnecte();
 
-            var creation = await FabriqueApplication.PosterFormulaire(client, "/Budget/Create", "/Budget/Create", new Dictionary<string, string>
+            var creation = await FabriqueApplication.PosterFormulaire(client, "/Budget/Create", new Dictionary<string, string>
             {
                 ["IdUtilisateur"] = id.ToString(), ["Categorie"] = "Courses", ["MontantAlloue"] = "400"
             });
@@ -66,7 +66,7 @@ namespace FamilyBudget.Tests
             }
             Assert.Contains("Courses", await client.GetStringAsync("/Budget/Details/" + idBudget));
 
-            await FabriqueApplication.PosterFormulaire(client, "/Budget/Edit/" + idBudget, "/Budget/Edit/" + idBudget, new Dictionary<string, string>
+            await FabriqueApplication.PosterFormulaire(client, "/Budget/Edit/" + idBudget, new Dictionary<string, string>
             {
                 ["IdBudget"] = idBudget.ToString(), ["IdUtilisateur"] = id.ToString(), ["Categorie"] = "Alimentation", ["MontantAlloue"] = "450"
             });
@@ -74,7 +74,7 @@ namespace FamilyBudget.Tests
             Assert.Contains("<td>Alimentation</td>", liste);
             Assert.Contains("<td>450", liste);
 
-            var suppression = await FabriqueApplication.PosterFormulaire(client, "/Budget/Delete/" + idBudget, "/Budget/Delete/" + idBudget,
+            var suppression = await FabriqueApplication.PosterFormulaire(client, "/Budget/Delete/" + idBudget,
                 new Dictionary<string, string>());
             Assert.Equal("/Budget/budget", suppression.Headers.Location.OriginalString);
             Assert.DoesNotContain("Alimentation", await client.GetStringAsync("/Budget/budget"));
@@ -85,11 +85,11 @@ namespace FamilyBudget.Tests
         {
             var (client, id) = await _fabrique.ClientConnecte();
 
-            var compte = await FabriqueApplication.PosterFormulaire(client, "/Bank/Create", "/Bank/Create", new Dictionary<string, string>
+            var compte = await FabriqueApplication.PosterFormulaire(client, "/Bank/Create", new Dictionary<string, string>
             {
                 ["IdUtilisateur"] = id.ToString(), ["Type"] = "", ["Solde"] = "10"
             });
-            var budget = await FabriqueApplication.PosterFormulaire(client, "/Budget/Create", "/Budget/Create", new Dictionary<string, string>
+            var budget = await FabriqueApplication.PosterFormulaire(client, "/Budget/Create", new Dictionary<string, string>
             {
                 ["IdUtilisateur"] = id.ToString(), ["Categorie"] = "", ["MontantAlloue"] = "10"
             });

@@ -43,9 +43,9 @@ namespace FamilyBudget.Tests
             var (client, id) = await _fabrique.ClientConnecte();
             var (idBudget, idCompte) = await BudgetEtCompte(id, "Visa");
 
-            var creation = await FabriqueApplication.PosterFormulaire(client, "/Depense/Create", "/Depense/Create",
+            var creation = await FabriqueApplication.PosterFormulaire(client, "/Depense/Create",
                 Champs(id, idCompte, idBudget, "42", "2026-11-05"));
-            await FabriqueApplication.PosterFormulaire(client, "/Depense/Create", "/Depense/Create",
+            await FabriqueApplication.PosterFormulaire(client, "/Depense/Create",
                 Champs(id, idCompte, idBudget, "17", "2026-12-01"));
 
             Assert.Equal("/Depense/depense", creation.Headers.Location.OriginalString);
@@ -66,14 +66,15 @@ namespace FamilyBudget.Tests
             Assert.Contains("<dd>Visa</dd>", details);
             Assert.Contains("<dd>Martin</dd>", details);
 
-            var modification = await FabriqueApplication.PosterFormulaire(client, "/Depense/Edit/" + ids[0], "/Depense/Edit/" + ids[0],
-                new Dictionary<string, string>(Champs(id, idCompte, idBudget, "55", "2026-10-20")) { ["IdDepenses"] = ids[0].ToString() });
+            var champs = Champs(id, idCompte, idBudget, "55", "2026-10-20");
+            champs["IdDepenses"] = ids[0].ToString();
+            var modification = await FabriqueApplication.PosterFormulaire(client, "/Depense/Edit/" + ids[0], champs);
             Assert.Equal("/Depense/depense", modification.Headers.Location.OriginalString);
             var apres = await client.GetStringAsync("/Depense/DetailAll");
             Assert.Contains("<td>2026-10-20</td>", apres);
             Assert.Contains("<td>55", apres);
 
-            await FabriqueApplication.PosterFormulaire(client, "/Depense/Delete/" + ids[1], "/Depense/Delete/" + ids[1],
+            await FabriqueApplication.PosterFormulaire(client, "/Depense/Delete/" + ids[1],
                 new Dictionary<string, string>());
             Assert.DoesNotContain("2026-12-01", await client.GetStringAsync("/Depense/DetailAll"));
         }
@@ -85,9 +86,9 @@ namespace FamilyBudget.Tests
             var (autreClient, autreId) = await _fabrique.ClientConnecte();
             var (idBudget, idCompte) = await BudgetEtCompte(id, "Cash");
             var (autreBudget, autreCompte) = await BudgetEtCompte(autreId, "Banque");
-            await FabriqueApplication.PosterFormulaire(client, "/Depense/Create", "/Depense/Create",
+            await FabriqueApplication.PosterFormulaire(client, "/Depense/Create",
                 Champs(id, idCompte, idBudget, "12", "2026-09-01"));
-            await FabriqueApplication.PosterFormulaire(autreClient, "/Depense/Create", "/Depense/Create",
+            await FabriqueApplication.PosterFormulaire(autreClient, "/Depense/Create",
                 Champs(autreId, autreCompte, autreBudget, "99", "2026-09-02"));
 
             var miennes = await client.GetStringAsync("/Depense/DetailAll");

@@ -59,12 +59,12 @@ namespace FamilyBudget.Tests
             }
         }
 
-        // Envoie un formulaire avec le jeton antiforgery lu sur la page du formulaire
-        public static async Task<HttpResponseMessage> PosterFormulaire(HttpClient client, string page, string url, Dictionary<string, string> champs)
+        // Envoie un formulaire avec le jeton antiforgery lu sur sa page (GET de la même adresse)
+        public static async Task<HttpResponseMessage> PosterFormulaire(HttpClient client, string url, Dictionary<string, string> champs)
         {
-            var html = await client.GetStringAsync(page);
+            var html = await client.GetStringAsync(url);
             var jeton = Regex.Match(html, "name=\"__RequestVerificationToken\" type=\"hidden\" value=\"([^\"]+)\"");
-            Assert.True(jeton.Success, "pas de jeton antiforgery sur " + page);
+            Assert.True(jeton.Success, "pas de jeton antiforgery sur " + url);
             champs["__RequestVerificationToken"] = jeton.Groups[1].Value;
             return await Poster(client, url, champs);
         }
