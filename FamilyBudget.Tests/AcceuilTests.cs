@@ -51,6 +51,30 @@ namespace FamilyBudget.Tests
             {
                 [new DateTime(2026, 11, 1).ToString("MMMM")] = 10, [new DateTime(2026, 12, 1).ToString("MMMM")] = 25
             }, parMois.ToDictionary(d => d.Mois, d => d.Montant));
+
+            // La page Stats, dans la mise en page, lit ces deux flux
+            var page = await client.GetStringAsync("/Acceuil/Stats");
+            Assert.Contains("<nav>", page);
+            Assert.Contains("'/Acceuil/GetDepensesParCompte'", page);
+            Assert.Contains("'/Acceuil/GetDepensesParMois'", page);
+        }
+
+        [Fact]
+        public async Task Timeline_liste_les_comptes_de_l_utilisateur_avec_leur_solde()
+        {
+            var (client, id) = await _fabrique.ClientConnecte();
+            var (_, idAutre) = await _fabrique.ClientConnecte();
+            using (var contexte = new ApplicationDbContext())
+            {
+                contexte.Comptes.Single(c => c.IdUtilisateur == id && c.Type == "Visa").Solde = 12.50m;
+                contexte.Comptes.Single(c => c.IdUtilisateur == idAutre && c.Type == "Cash").Solde = 99m;
+                contexte.SaveChanges();
+            }
+
+            var html = await client.GetStringAsync("/Acceuil/Timeline");
+
+            var lignes = Regex.Matches(html, @"<li>([^<]*)</li>").Select(m => m.Groups[1].Value).Order();
+            Assert.Equal(new[] { "Banque : 0.00", "Cash : 0.00", "Epargne : 0.00", "Visa : 12.50" }, lignes);
         }
 
         [Fact]
