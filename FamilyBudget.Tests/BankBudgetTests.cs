@@ -1,5 +1,6 @@
 using System.Net;
 using FamilyBudget.Data;
+using FamilyBudget.Models;
 using Microsoft.EntityFrameworkCore;
 
 namespace FamilyBudget.Tests
@@ -74,6 +75,12 @@ namespace FamilyBudget.Tests
             Assert.Contains("<td>Alimentation</td>", liste);
             Assert.Contains("<td>450", liste);
 
+            // Sans session, la suppression renvoie vers Login et le budget reste
+            var anonyme = await FabriqueApplication.PosterFormulaire(_fabrique.NouveauClient(), "/Budget/Delete/" + idBudget,
+                new Dictionary<string, string>(), "/Compte/Register");
+            Assert.Equal("/Compte/Login", anonyme.Headers.Location.OriginalString);
+            Assert.Contains("<td>Alimentation</td>", await client.GetStringAsync("/Budget/budget"));
+
             var suppression = await FabriqueApplication.PosterFormulaire(client, "/Budget/Delete/" + idBudget,
                 new Dictionary<string, string>());
             Assert.Equal("/Budget/budget", suppression.Headers.Location.OriginalString);
@@ -102,12 +109,37 @@ namespace FamilyBudget.Tests
         }
 
         [Fact]
-        public async Task Un_compte_ou_un_budget_inconnu_repond_404()
+        public async Task Un_compte_ou_un_budget_inconnu_ou_d_un_autre_utilisateur_repond_404()
         {
             var (client, _) = await _fabrique.ClientConnecte();
+            var (_, idAutre) = await _fabrique.ClientConnecte();
+            int compteAutre, budgetAutre;
+            using (var contexte = new ApplicationDbContext())
+            {
+                compteAutre = (await contexte.Comptes.FirstAsync(c => c.IdUtilisateur == idAutre)).IdCompte;
+                var budget = new Bugdet { IdUtilisateur = idAutre, Categorie = "Loisirs", MontantAlloue = 50 };
+                contexte.Bugdets.Add(budget);
+                await contexte.SaveChangesAsync();
+                budgetAutre = budget.IdBudget;
+            }
 
             Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync("/Bank/Details/999999")).StatusCode);
             Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync("/Budget/Details/999999")).StatusCode);
+            Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync("/Bank/Details/" + compteAutre)).StatusCode);
+            Assert.Equal(HttpStatusCode.NotFound, (await client.GetAsync("/Budget/Edit/" + budgetAutre)).StatusCode);
+
+            // Les formulaires envoyés sur leurs ids ne les changent pas
+            await FabriqueApplication.PosterFormulaire(client, "/Bank/Delete/" + compteAutre, new Dictionary<string, string>(), "/Bank/Create");
+            var modification = await FabriqueApplication.PosterFormulaire(client, "/Budget/Edit/" + budgetAutre, new Dictionary<string, string>
+            {
+                ["IdBudget"] = budgetAutre.ToString(), ["Categorie"] = "Autre", ["MontantAlloue"] = "1"
+            }, "/Budget/Create");
+            Assert.Equal(HttpStatusCode.NotFound, modification.StatusCode);
+            using (var contexte = new ApplicationDbContext())
+            {
+                Assert.True(await contexte.Comptes.AnyAsync(c => c.IdCompte == compteAutre));
+                Assert.Equal("Loisirs", (await contexte.Bugdets.SingleAsync(b => b.IdBudget == budgetAutre)).Categorie);
+            }
         }
     }
 }

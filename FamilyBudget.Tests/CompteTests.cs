@@ -2,6 +2,7 @@ using System.Net;
 using System.Net.Http.Json;
 using FamilyBudget.Data;
 using FamilyBudget.DTOs;
+using FamilyBudget.Models;
 using Microsoft.EntityFrameworkCore;
 
 namespace FamilyBudget.Tests
@@ -32,6 +33,7 @@ namespace FamilyBudget.Tests
             {
                 var utilisateur = await contexte.Utilisateurs.SingleAsync(u => u.Email == "paul.durand@test.fr");
                 Assert.Equal("Paul", utilisateur.Prenom);
+                Assert.DoesNotContain("motdepasse", utilisateur.MotPasse);
                 Assert.Equal(new DateTime(1990, 7, 21), utilisateur.DateDeNaissance);
                 var comptes = await contexte.Comptes.Where(c => c.IdUtilisateur == utilisateur.IdUtilisateur)
                     .OrderBy(c => c.IdCompte).ToListAsync();
@@ -61,6 +63,27 @@ namespace FamilyBudget.Tests
             var comptes = await client.GetFromJsonAsync<List<DepenseCompteDTO>>("/Acceuil/GetDepensesParCompte");
             Assert.Equal(new[] { "Cash", "Visa", "Banque", "Epargne" }, comptes.Select(c => c.TypeCompte));
             Assert.All(comptes, c => Assert.Equal(0m, c.TotalDepenses));
+        }
+
+        [Fact]
+        public async Task Login_accepte_un_mot_de_passe_d_avant_le_hachage_puis_le_hache()
+        {
+            using (var contexte = new ApplicationDbContext())
+            {
+                contexte.Utilisateurs.Add(new Utilisateur { Nom = "Blanc", Prenom = "Luc", Email = "luc.blanc@test.fr", MotPasse = "ancien" });
+                await contexte.SaveChangesAsync();
+            }
+
+            var reponse = await FabriqueApplication.Poster(_fabrique.NouveauClient(), "/Compte/Login", new Dictionary<string, string>
+            {
+                ["Email"] = "luc.blanc@test.fr", ["MotPasse"] = "ancien"
+            });
+
+            Assert.Equal("/", reponse.Headers.Location.OriginalString);
+            using (var contexte = new ApplicationDbContext())
+            {
+                Assert.DoesNotContain("ancien", (await contexte.Utilisateurs.SingleAsync(u => u.Email == "luc.blanc@test.fr")).MotPasse);
+            }
         }
 
         [Fact]

@@ -80,7 +80,7 @@ namespace FamilyBudget.Tests
         }
 
         [Fact]
-        public async Task DetailAll_ne_montre_que_les_depenses_de_l_utilisateur()
+        public async Task Chaque_utilisateur_ne_voit_et_ne_touche_que_ses_depenses()
         {
             var (client, id) = await _fabrique.ClientConnecte();
             var (autreClient, autreId) = await _fabrique.ClientConnecte();
@@ -97,7 +97,28 @@ namespace FamilyBudget.Tests
             Assert.Contains("<td>2026-09-01</td>", miennes);
             Assert.DoesNotContain("<td>2026-09-02</td>", miennes);
             Assert.Contains("<td>2026-09-01</td>", toutes);
-            Assert.Contains("<td>2026-09-02</td>", toutes);
+            Assert.DoesNotContain("<td>2026-09-02</td>", toutes);
+
+            // L'autre utilisateur ne lit, ne modifie ni ne supprime la dépense, et n'en crée pas au nom du premier
+            int idDepense;
+            using (var contexte = new ApplicationDbContext())
+            {
+                idDepense = (await contexte.Depenses.SingleAsync(d => d.IdUtilisateur == id)).IdDepenses;
+            }
+            Assert.Equal(HttpStatusCode.NotFound, (await autreClient.GetAsync("/Depense/Details/" + idDepense)).StatusCode);
+            var champs = Champs(autreId, autreCompte, autreBudget, "1", "2026-01-01");
+            champs["IdDepenses"] = idDepense.ToString();
+            var modification = await FabriqueApplication.PosterFormulaire(autreClient, "/Depense/Edit/" + idDepense, champs, "/Depense/Create");
+            Assert.Equal(HttpStatusCode.NotFound, modification.StatusCode);
+            await FabriqueApplication.PosterFormulaire(autreClient, "/Depense/Delete/" + idDepense,
+                new Dictionary<string, string>(), "/Depense/Create");
+            await FabriqueApplication.PosterFormulaire(autreClient, "/Depense/Create",
+                Champs(id, autreCompte, autreBudget, "33", "2026-09-03"));
+            using (var contexte = new ApplicationDbContext())
+            {
+                Assert.Equal(12m, (await contexte.Depenses.SingleAsync(d => d.IdDepenses == idDepense)).Montant);
+                Assert.Equal(autreId, (await contexte.Depenses.SingleAsync(d => d.Montant == 33m)).IdUtilisateur);
+            }
         }
 
         [Fact]

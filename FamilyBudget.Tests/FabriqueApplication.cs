@@ -59,10 +59,11 @@ namespace FamilyBudget.Tests
             }
         }
 
-        // Envoie un formulaire avec le jeton antiforgery lu sur sa page (GET de la même adresse)
-        public static async Task<HttpResponseMessage> PosterFormulaire(HttpClient client, string url, Dictionary<string, string> champs)
+        // Envoie un formulaire avec le jeton antiforgery lu sur sa page (GET de la même adresse, ou de pageJeton)
+        public static async Task<HttpResponseMessage> PosterFormulaire(HttpClient client, string url, Dictionary<string, string> champs,
+            string pageJeton = null)
         {
-            var html = await client.GetStringAsync(url);
+            var html = await client.GetStringAsync(pageJeton ?? url);
             var jeton = Regex.Match(html, "name=\"__RequestVerificationToken\" type=\"hidden\" value=\"([^\"]+)\"");
             Assert.True(jeton.Success, "pas de jeton antiforgery sur " + url);
             champs["__RequestVerificationToken"] = jeton.Groups[1].Value;

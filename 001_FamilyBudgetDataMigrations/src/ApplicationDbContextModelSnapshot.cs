@@ -164,7 +164,7 @@ namespace FamilyBudget.Data.Migrations
                         .HasColumnType("date")
                         .HasColumnName("date_facture");
 
-                    b.Property<int>("IdCompte")
+                    b.Property<int?>("IdCompte")
                         .HasColumnType("int")
                         .HasColumnName("id_compte");
 
@@ -237,14 +237,12 @@ namespace FamilyBudget.Data.Migrations
                         .HasColumnType("varchar(128)")
                         .HasColumnName("email");
 
-                    // Fixed at exactly 32 stored characters; longer values exceed HasMaxLength(32)
-                    // and shorter ones come back space-padded.
+                    // Holds the salted hash of the password (mig8).
                     b.Property<string>("MotDePasse")
                         .IsRequired()
-                        .HasMaxLength(32)
+                        .HasMaxLength(128)
                         .IsUnicode(false)
-                        .IsFixedLength(true)
-                        .HasColumnType("char(32)")
+                        .HasColumnType("varchar(128)")
                         .HasColumnName("mot_de_passe");
 
                     b.Property<string>("Nom")
@@ -330,7 +328,6 @@ namespace FamilyBudget.Data.Migrations
                     b.HasOne("FamilyBudget.Models.Compte", "Compte")
                         .WithMany("Factures")
                         .HasForeignKey("IdCompte")
-                        .IsRequired()
                         .HasConstraintName("FK_facture_compte");
 
                     b.Navigation("Compte");

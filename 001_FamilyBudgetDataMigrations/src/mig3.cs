@@ -21,10 +21,6 @@ namespace FamilyBudget.Data.Migrations
                 table: "depense");
 
             migrationBuilder.DropColumn(
-                name: "id_facture",
-                table: "depense");
-
-            migrationBuilder.DropColumn(
                 name: "nom",
                 table: "depense");
 
@@ -44,13 +40,19 @@ namespace FamilyBudget.Data.Migrations
                 table: "depense",
                 newName: "IX_depense_id_compte");
 
-            // Nullable, so existing expense rows stay valid with no invoice and an expense may
-            // exist without one.
+            // Nullable, so an expense may exist without an invoice. Each existing row keeps its
+            // invoice: id_facture is copied over before it is dropped.
             migrationBuilder.AddColumn<int>(
                 name: "FactureIdFacture",
                 table: "depense",
                 type: "int",
                 nullable: true);
+
+            migrationBuilder.Sql("UPDATE depense SET \"FactureIdFacture\" = id_facture");
+
+            migrationBuilder.DropColumn(
+                name: "id_facture",
+                table: "depense");
 
             migrationBuilder.CreateIndex(
                 name: "IX_depense_FactureIdFacture",
@@ -81,10 +83,6 @@ namespace FamilyBudget.Data.Migrations
                 name: "IX_depense_FactureIdFacture",
                 table: "depense");
 
-            migrationBuilder.DropColumn(
-                name: "FactureIdFacture",
-                table: "depense");
-
             migrationBuilder.RenameColumn(
                 name: "id_compte",
                 table: "depense",
@@ -95,14 +93,19 @@ namespace FamilyBudget.Data.Migrations
                 table: "depense",
                 newName: "IX_depense_IdCompte");
 
-            // The restored id_facture is non-nullable with default 0, so existing rows get 0, and
-            // the foreign key added below will fail if no facture row has id_facture 0.
+            // The restored id_facture is nullable: each row gets back the invoice it had, and a row
+            // without one stays null, so the foreign key added below holds.
             migrationBuilder.AddColumn<int>(
                 name: "id_facture",
                 table: "depense",
                 type: "int",
-                nullable: false,
-                defaultValue: 0);
+                nullable: true);
+
+            migrationBuilder.Sql("UPDATE depense SET id_facture = \"FactureIdFacture\"");
+
+            migrationBuilder.DropColumn(
+                name: "FactureIdFacture",
+                table: "depense");
 
             migrationBuilder.AddColumn<string>(
                 name: "nom",

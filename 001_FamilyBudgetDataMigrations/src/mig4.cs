@@ -27,14 +27,13 @@ namespace FamilyBudget.Data.Migrations
                 table: "depense");
 
  
-                // Existing bill rows get id_compte = 0. The foreign key added below then fails
-                // unless an account with id 0 exists or those rows are updated first.
+                // Nullable, so existing bill rows get no account and the foreign key added below
+                // holds.
                 migrationBuilder.AddColumn<int>(
                     name: "id_compte",
                     table: "facture",
                     type: "int",
-                    nullable: false,
-                    defaultValue: 0);
+                    nullable: true);
 
             migrationBuilder.CreateIndex(
                 name: "IX_facture_id_compte",

@@ -30,8 +30,12 @@ namespace FamilyBudget.Controllers
         }
 
         // Action pour obtenir les dépenses par compte
-        public async Task<JsonResult> GetDepensesParCompte()
+        public async Task<IActionResult> GetDepensesParCompte()
         {
+            if (HttpContext.Session.GetString("IdUtilisateur") == null)
+            {
+                return RedirectToAction("Login", "Compte");
+            }
             var idUtilisateur = int.Parse(HttpContext.Session.GetString("IdUtilisateur"));
             var depensesParCompte = await _context.Comptes
                 .Where(c => c.IdUtilisateur == idUtilisateur)
@@ -73,8 +77,12 @@ namespace FamilyBudget.Controllers
         }
 
         // Action pour obtenir les dépenses par mois
-        public async Task<JsonResult> GetDepensesParMois()
+        public async Task<IActionResult> GetDepensesParMois()
         {
+            if (HttpContext.Session.GetString("IdUtilisateur") == null)
+            {
+                return RedirectToAction("Login", "Compte");
+            }
             var idUtilisateur = int.Parse(HttpContext.Session.GetString("IdUtilisateur"));
             var depensesParMois = await _context.Depenses
                 .Where(d => d.IdUtilisateur == idUtilisateur)
@@ -131,6 +139,16 @@ namespace FamilyBudget.Controllers
                 .ToList();
 
             return PartialView("_SearchResults", filteredComptes);
+        }
+
+        // Libère le contexte à la fin de la requête
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                _context.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
     }

@@ -38,7 +38,7 @@ namespace FamilyBudget.Controllers
             }
 
             var compte = await _context.Comptes
-                .FirstOrDefaultAsync(m => m.IdCompte == id);
+                .FirstOrDefaultAsync(m => m.IdCompte == id && m.IdUtilisateur == int.Parse(HttpContext.Session.GetString("IdUtilisateur")));
             if (compte == null)
             {
                 return NotFound();
@@ -68,6 +68,7 @@ namespace FamilyBudget.Controllers
             {
                 return RedirectToAction("Login", "Compte");
             }
+            compte.IdUtilisateur = int.Parse(HttpContext.Session.GetString("IdUtilisateur"));
             if (ModelState.IsValid)
             {
                 _context.Add(compte);
@@ -90,7 +91,7 @@ namespace FamilyBudget.Controllers
             }
 
             var compte = await _context.Comptes.FindAsync(id);
-            if (compte == null)
+            if (compte == null || compte.IdUtilisateur != int.Parse(HttpContext.Session.GetString("IdUtilisateur")))
             {
                 return NotFound();
             }
@@ -108,7 +109,8 @@ namespace FamilyBudget.Controllers
             {
                 return RedirectToAction("Login", "Compte");
             }
-            if (id != compte.IdCompte)
+            compte.IdUtilisateur = int.Parse(HttpContext.Session.GetString("IdUtilisateur"));
+            if (id != compte.IdCompte || !_context.Comptes.Any(c => c.IdCompte == id && c.IdUtilisateur == compte.IdUtilisateur))
             {
                 return NotFound();
             }
@@ -135,7 +137,7 @@ namespace FamilyBudget.Controllers
             }
 
             var compte = await _context.Comptes
-                .FirstOrDefaultAsync(m => m.IdCompte == id);
+                .FirstOrDefaultAsync(m => m.IdCompte == id && m.IdUtilisateur == int.Parse(HttpContext.Session.GetString("IdUtilisateur")));
             if (compte == null)
             {
                 return NotFound();
@@ -154,13 +156,23 @@ namespace FamilyBudget.Controllers
                 return RedirectToAction("Login", "Compte");
             }
             var compte = await _context.Comptes.FindAsync(id);
-            if (compte != null)
+            if (compte != null && compte.IdUtilisateur == int.Parse(HttpContext.Session.GetString("IdUtilisateur")))
             {
                 _context.Comptes.Remove(compte);
             }
 
             await _context.SaveChangesAsync();
             return RedirectToAction(nameof(bank));
+        }
+
+        // Libère le contexte à la fin de la requête
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                _context.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
     }

@@ -37,7 +37,7 @@ namespace FamilyBudget.Controllers
             }
 
             var budget = await _context.Bugdets
-                .FirstOrDefaultAsync(m => m.IdBudget == id);
+                .FirstOrDefaultAsync(m => m.IdBudget == id && m.IdUtilisateur == int.Parse(HttpContext.Session.GetString("IdUtilisateur")));
             if (budget == null)
             {
                 return NotFound();
@@ -67,6 +67,7 @@ namespace FamilyBudget.Controllers
             {
                 return RedirectToAction("Login", "Compte");
             }
+            budget.IdUtilisateur = int.Parse(HttpContext.Session.GetString("IdUtilisateur"));
             if (ModelState.IsValid)
             {
                 _context.Add(budget);
@@ -91,7 +92,7 @@ namespace FamilyBudget.Controllers
             }
 
             var budget = await _context.Bugdets.FindAsync(id);
-            if (budget == null)
+            if (budget == null || budget.IdUtilisateur != int.Parse(HttpContext.Session.GetString("IdUtilisateur")))
             {
                 return NotFound();
             }
@@ -109,7 +110,8 @@ namespace FamilyBudget.Controllers
             {
                 return RedirectToAction("Login", "Compte");
             }
-            if (id != budget.IdBudget)
+            budget.IdUtilisateur = int.Parse(HttpContext.Session.GetString("IdUtilisateur"));
+            if (id != budget.IdBudget || !_context.Bugdets.Any(b => b.IdBudget == id && b.IdUtilisateur == budget.IdUtilisateur))
             {
                 return NotFound();
             }
@@ -136,7 +138,7 @@ namespace FamilyBudget.Controllers
             }
 
             var budget = await _context.Bugdets
-                .FirstOrDefaultAsync(m => m.IdBudget == id);
+                .FirstOrDefaultAsync(m => m.IdBudget == id && m.IdUtilisateur == int.Parse(HttpContext.Session.GetString("IdUtilisateur")));
             if (budget == null)
             {
                 return NotFound();
@@ -150,14 +152,28 @@ namespace FamilyBudget.Controllers
         [ValidateAntiForgeryToken]
         public IActionResult DeleteConfirmed(int id)
         {
+            if (HttpContext.Session.GetString("IdUtilisateur") == null)
+            {
+                return RedirectToAction("Login", "Compte");
+            }
             var budget = _context.Bugdets.Find(id);
-            if (budget != null)
+            if (budget != null && budget.IdUtilisateur == int.Parse(HttpContext.Session.GetString("IdUtilisateur")))
             {
                 _context.Bugdets.Remove(budget);
             }
 
             _context.SaveChanges();
             return RedirectToAction(nameof(budget));
+        }
+
+        // Libère le contexte à la fin de la requête
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                _context.Dispose();
+            }
+            base.Dispose(disposing);
         }
     }
 }

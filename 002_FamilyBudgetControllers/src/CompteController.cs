@@ -1,5 +1,6 @@
 using Microsoft.AspNetCore.Mvc;
 using Microsoft.AspNetCore.Http; // Nécessaire pour la gestion des sessions
+using Microsoft.AspNetCore.Identity;
 using System;
 using FamilyBudget.Data;
 using FamilyBudget.Models;
@@ -42,7 +43,7 @@ namespace FamilyBudget.Controllers
                         Prenom = model.Prenom,
                         DateDeNaissance = model.DateDeNaissance,
                         Email = model.Email,
-                        MotPasse = model.MotPasse
+                        MotPasse = new PasswordHasher<Utilisateur>().HashPassword(null, model.MotPasse) // haché et salé
                     };
 
                     // Ajouter l'utilisateur
@@ -76,13 +77,22 @@ namespace FamilyBudget.Controllers
             {
                 using (var context = new ApplicationDbContext())
                 {
-                    // Vérifier les identifiants
-                    var utilisateur = context.Utilisateurs.FirstOrDefault(u =>
-                        u.Email == model.Email &&
-                        u.MotPasse == model.MotPasse);
+                    // Vérifier les identifiants : le mot de passe contre son hachage, ou tel quel s'il date
+                    // de l'ancienne colonne char(32), d'avant le hachage
+                    var hacheur = new PasswordHasher<Utilisateur>();
+                    var utilisateur = context.Utilisateurs.Where(u => u.Email == model.Email).AsEnumerable().FirstOrDefault(u =>
+                        u.MotPasse.Length > 32
+                            ? hacheur.VerifyHashedPassword(u, u.MotPasse, model.MotPasse) != PasswordVerificationResult.Failed
+                            : u.MotPasse.TrimEnd() == model.MotPasse);
 
                     if (utilisateur != null)
                     {
+                        // Un mot de passe encore en clair est haché à sa première connexion
+                        if (utilisateur.MotPasse.Length <= 32)
+                        {
+                            utilisateur.MotPasse = hacheur.HashPassword(utilisateur, model.MotPasse);
+                            context.SaveChanges();
+                        }
                         // Connexion réussie
                         HttpContext.Session.SetString("IdUtilisateur", utilisateur.IdUtilisateur.ToString());
                         HttpContext.Session.SetString("UserName", utilisateur.Nom); // Pour afficher le nom utilisateur

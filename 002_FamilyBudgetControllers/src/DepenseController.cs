@@ -22,7 +22,7 @@ namespace FamilyBudget.Controllers
             {
                 return RedirectToAction("Login","Compte");
             }
-            var appDbContext = _context.Depenses.Include(d => d.Compte).Include(d => d.Utilisateur);
+            var appDbContext = _context.Depenses.Where(d => d.IdUtilisateur == int.Parse(HttpContext.Session.GetString("IdUtilisateur"))).Include(d => d.Compte).Include(d => d.Utilisateur);
             return View(await appDbContext.ToListAsync());
         }
 
@@ -41,7 +41,7 @@ namespace FamilyBudget.Controllers
             var depense = await _context.Depenses
                 .Include(d => d.Compte)
                 .Include(d => d.Utilisateur)
-                .FirstOrDefaultAsync(m => m.IdDepenses == id);
+                .FirstOrDefaultAsync(m => m.IdDepenses == id && m.IdUtilisateur == int.Parse(HttpContext.Session.GetString("IdUtilisateur")));
             if (depense == null)
             {
                 return NotFound();
@@ -77,8 +77,8 @@ namespace FamilyBudget.Controllers
             {
                 return RedirectToAction("Login", "Compte");
             }
-            ViewData["IdCompte"] = new SelectList(_context.Comptes, "IdCompte", "IdCompte");
-            ViewData["IdUtilisateur"] = new SelectList(_context.Utilisateurs, "IdUtilisateur", "IdUtilisateur");
+            ViewData["IdCompte"] = new SelectList(_context.Comptes.Where(c => c.IdUtilisateur == int.Parse(HttpContext.Session.GetString("IdUtilisateur"))), "IdCompte", "IdCompte");
+            ViewData["IdUtilisateur"] = new SelectList(_context.Utilisateurs.Where(u => u.IdUtilisateur == int.Parse(HttpContext.Session.GetString("IdUtilisateur"))), "IdUtilisateur", "IdUtilisateur");
             return View();
         }
 
@@ -93,14 +93,15 @@ namespace FamilyBudget.Controllers
             {
                 return RedirectToAction("Login", "Compte");
             }
+            depense.IdUtilisateur = int.Parse(HttpContext.Session.GetString("IdUtilisateur"));
             if (ModelState.IsValid)
             {
                 _context.Add(depense);
                 await _context.SaveChangesAsync();
                 return RedirectToAction(nameof(depense));
             }
-            ViewData["IdCompte"] = new SelectList(_context.Comptes, "IdCompte", "IdCompte", depense.IdCompte);
-            ViewData["IdUtilisateur"] = new SelectList(_context.Utilisateurs, "IdUtilisateur", "IdUtilisateur", depense.IdUtilisateur);
+            ViewData["IdCompte"] = new SelectList(_context.Comptes.Where(c => c.IdUtilisateur == int.Parse(HttpContext.Session.GetString("IdUtilisateur"))), "IdCompte", "IdCompte", depense.IdCompte);
+            ViewData["IdUtilisateur"] = new SelectList(_context.Utilisateurs.Where(u => u.IdUtilisateur == int.Parse(HttpContext.Session.GetString("IdUtilisateur"))), "IdUtilisateur", "IdUtilisateur", depense.IdUtilisateur);
             return View(depense);
         }
 
@@ -117,12 +118,12 @@ namespace FamilyBudget.Controllers
             }
 
             var depense = await _context.Depenses.FindAsync(id);
-            if (depense == null)
+            if (depense == null || depense.IdUtilisateur != int.Parse(HttpContext.Session.GetString("IdUtilisateur")))
             {
                 return NotFound();
             }
-            ViewData["IdCompte"] = new SelectList(_context.Comptes, "IdCompte", "IdCompte", depense.IdCompte);
-            ViewData["IdUtilisateur"] = new SelectList(_context.Utilisateurs, "IdUtilisateur", "IdUtilisateur", depense.IdUtilisateur);
+            ViewData["IdCompte"] = new SelectList(_context.Comptes.Where(c => c.IdUtilisateur == int.Parse(HttpContext.Session.GetString("IdUtilisateur"))), "IdCompte", "IdCompte", depense.IdCompte);
+            ViewData["IdUtilisateur"] = new SelectList(_context.Utilisateurs.Where(u => u.IdUtilisateur == int.Parse(HttpContext.Session.GetString("IdUtilisateur"))), "IdUtilisateur", "IdUtilisateur", depense.IdUtilisateur);
             return View(depense);
         }
 
@@ -137,7 +138,8 @@ namespace FamilyBudget.Controllers
             {
                 return RedirectToAction("Login", "Compte");
             }
-            if (id != depense.IdDepenses)
+            depense.IdUtilisateur = int.Parse(HttpContext.Session.GetString("IdUtilisateur"));
+            if (id != depense.IdDepenses || !_context.Depenses.Any(d => d.IdDepenses == id && d.IdUtilisateur == depense.IdUtilisateur))
             {
                 return NotFound();
             }
@@ -148,9 +150,9 @@ namespace FamilyBudget.Controllers
                 await _context.SaveChangesAsync();
                 return RedirectToAction(nameof(depense));
             }
-            ViewData["IdCompte"] = new SelectList(_context.Comptes, "IdCompte", "IdCompte", depense.IdCompte);
-            ViewData["IdUtilisateur"] = new SelectList(_context.Utilisateurs, "IdUtilisateur", "IdUtilisateur", depense.IdUtilisateur);
-            return RedirectToAction(nameof(depense));
+            ViewData["IdCompte"] = new SelectList(_context.Comptes.Where(c => c.IdUtilisateur == int.Parse(HttpContext.Session.GetString("IdUtilisateur"))), "IdCompte", "IdCompte", depense.IdCompte);
+            ViewData["IdUtilisateur"] = new SelectList(_context.Utilisateurs.Where(u => u.IdUtilisateur == int.Parse(HttpContext.Session.GetString("IdUtilisateur"))), "IdUtilisateur", "IdUtilisateur", depense.IdUtilisateur);
+            return View(depense);
         }
 
         // GET: Depense/Delete/5
@@ -168,7 +170,7 @@ namespace FamilyBudget.Controllers
             var depense = await _context.Depenses
                 .Include(d => d.Compte)
                 .Include(d => d.Utilisateur)
-                .FirstOrDefaultAsync(m => m.IdDepenses == id);
+                .FirstOrDefaultAsync(m => m.IdDepenses == id && m.IdUtilisateur == int.Parse(HttpContext.Session.GetString("IdUtilisateur")));
             if (depense == null)
             {
                 return NotFound();
@@ -187,13 +189,23 @@ namespace FamilyBudget.Controllers
                 return RedirectToAction("Login", "Compte");
             }
             var depense = await _context.Depenses.FindAsync(id);
-            if (depense != null)
+            if (depense != null && depense.IdUtilisateur == int.Parse(HttpContext.Session.GetString("IdUtilisateur")))
             {
                 _context.Depenses.Remove(depense);
             }
 
             await _context.SaveChangesAsync();
             return RedirectToAction(nameof(depense));
+        }
+
+        // Libère le contexte à la fin de la requête
+        protected override void Dispose(bool disposing)
+        {
+            if (disposing)
+            {
+                _context.Dispose();
+            }
+            base.Dispose(disposing);
         }
 
     }

@@ -33,7 +33,7 @@ namespace FamilyBudget.Data
                 entity.Property(e => e.Prenom).IsRequired().HasMaxLength(128).IsUnicode(false).HasColumnType("varchar(128)").HasColumnName("prenom");
                 entity.Property(e => e.DateDeNaissance).HasColumnType("date").HasColumnName("date_de_naissance");
                 entity.Property(e => e.Email).IsRequired().HasMaxLength(128).IsUnicode(false).HasColumnType("varchar(128)").HasColumnName("email");
-                entity.Property(e => e.MotPasse).IsRequired().HasMaxLength(32).IsUnicode(false).IsFixedLength().HasColumnType("char(32)").HasColumnName("mot_de_passe");
+                entity.Property(e => e.MotPasse).IsRequired().HasMaxLength(128).IsUnicode(false).HasColumnType("varchar(128)").HasColumnName("mot_de_passe");
             });
 
             modelBuilder.Entity<Compte>(entity =>

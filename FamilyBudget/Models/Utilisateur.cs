@@ -13,7 +13,7 @@ namespace FamilyBudget.Models
         public DateTime DateDeNaissance { get; set; }
         [Required]
         public string Email { get; set; }
-        // Colonne mot_de_passe
+        // Colonne mot_de_passe : le mot de passe haché
         [Required]
         public string MotPasse { get; set; }
     }
