@@ -26,14 +26,13 @@ namespace FamilyBudget.Data.Migrations
                 name: "FactureIdFacture",
                 table: "depense");
 
- 
-                // Nullable, so existing bill rows get no account and the foreign key added below
-                // holds.
-                migrationBuilder.AddColumn<int>(
-                    name: "id_compte",
-                    table: "facture",
-                    type: "int",
-                    nullable: true);
+            // Nullable, so existing bill rows get no account and the foreign key added below
+            // holds.
+            migrationBuilder.AddColumn<int>(
+                name: "id_compte",
+                table: "facture",
+                type: "int",
+                nullable: true);
 
             migrationBuilder.CreateIndex(
                 name: "IX_facture_id_compte",
