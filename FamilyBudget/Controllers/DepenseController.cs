@@ -22,8 +22,8 @@ namespace FamilyBudget.Controllers
             {
                 return RedirectToAction("Login","Compte");
             }
-            var appDbContext = _context.Depenses.Where(d => d.IdUtilisateur == int.Parse(HttpContext.Session.GetString("IdUtilisateur"))).Include(d => d.Compte).Include(d => d.Utilisateur);
-            return View(await appDbContext.ToListAsync());
+            var depenses = _context.Depenses.Where(d => d.IdUtilisateur == int.Parse(HttpContext.Session.GetString("IdUtilisateur"))).Include(d => d.Compte).Include(d => d.Utilisateur);
+            return View(await depenses.ToListAsync());
         }
 
         // GET: Depense/Details/5
