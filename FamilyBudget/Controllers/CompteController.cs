@@ -103,7 +103,7 @@ namespace FamilyBudget.Controllers
                     else
                     {
                         // Identifiants incorrects
-                        ViewBag.key = "1";
+                        ViewBag.Erreur = "1";
                         ViewBag.Message = "Email ou mot de passe incorrect.";
                         return View(model);
                     }
@@ -111,7 +111,7 @@ namespace FamilyBudget.Controllers
             }
 
             // Si le modèle est invalide
-            ViewBag.key = "1";
+            ViewBag.Erreur = "1";
             ViewBag.Message = "Email ou mot de passe incorrect.";
             return View(model);
         }
